@@ -1,0 +1,36 @@
+using System;
+
+namespace symelin.common.navbar
+{
+	public class form : System.Web.UI.Page
+	{
+		protected Logicweb.WebCtls.TabCtl toolTabCtl;
+		protected string strScript="";
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			Logicweb.Studio oStd = new Logicweb.Studio();
+			oStd.RenderNavForm(toolTabCtl ,ref strScript);
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+
+namespace symelin.common.security
+{
+
+	public class security : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			Logicweb.Security oSec = new Logicweb.Security();
+			if(!oSec.HasPermission("SYS*SECURITY"))
+			{
+				Logicweb.Data.ErrorHandler(Logicweb.Data.ErrorCode.Security, "You are not authorized to access this page.");
+				Response.End();
+			}
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

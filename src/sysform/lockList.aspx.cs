@@ -1,0 +1,108 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Logicweb;
+using Logicweb.WebCtls;
+
+namespace symelin.common.sysform
+{
+	/// <summary>
+	/// Summary description for lockList.
+	/// </summary>
+	public class lockList : System.Web.UI.Page
+	{
+		protected Logicweb.WebCtls.TabCtl toolTabCtl;
+
+		protected string strFormId;
+		
+		
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// oId is the form whose lockers are listed. It is used both for the checkout lookup
+			// and as the grid's recId.
+			strFormId = Request.QueryString["oId"];
+
+			SqlConnection intlcon = new SqlConnection(Data.GetDatabaseConnectionString(1));
+			try
+			{
+				intlcon.Open();
+
+				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", intlcon);
+				cmd.Parameters.Add(new SqlParameter("@formId", strFormId));
+
+				bool blnHideAddMenu = false;
+
+				// Only the user who has the form checked out gets Delete and New Modifier.
+				// Everyone else still gets Excel export.
+				if (Convert.ToString(cmd.ExecuteScalar()) != Data.UserId())
+				{
+					blnHideAddMenu = true;
+				}
+
+				AppTab toolTab1 = new AppTab();
+				GridCtl grdTemplate = new GridCtl();
+
+ 
+				toolTab1.Title = "Lockers";
+				toolTab1.TabID = 1;
+
+
+				Logicweb.WebCtls.Menu mnListMenu = new Logicweb.WebCtls.Menu();
+				if (!blnHideAddMenu)
+				{
+					mnListMenu.AddGridMainMenu("Action");
+					// 'toolGrid' in this script must match grdTemplate.ID set below.
+					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '15');", "/lgwres/imgs/ico/delete.gif");
+					mnListMenu.AddRightButton("New Modifier", "Add a new modifier to this form", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
+				}
+
+				mnListMenu.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid', '15')", "/lgwres/imgs/ico/excel.ico");
+
+				mnListMenu.MenuType = LogicwebEnums.MenuType.Grid;
+				toolTab1.AddMenu(mnListMenu);
+
+
+				grdTemplate.ID = "toolGrid";
+				grdTemplate.AddParams("recId", strFormId);
+				
+				grdTemplate.ViewID = 19;
+				toolTab1.AddControl(grdTemplate, "", false, false);
+
+				toolTabCtl.InAppForm = false;
+				toolTabCtl.AddAppTab(toolTab1);
+			}
+			catch (Exception err)
+			{
+				// A failure anywhere, including the lookup, is reported with its message only. The
+				// tab is then not added.
+				Data.ErrorHandler(Data.ErrorCode.Application, err.Message);
+			}
+			finally
+			{
+				// Runs on success and failure so the connection is always released.
+				intlcon.Close();
+			}
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}

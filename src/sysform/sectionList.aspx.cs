@@ -1,0 +1,105 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Logicweb;
+using Logicweb.WebCtls;
+
+namespace symelin.common.sysform
+{
+	public class sectionList : System.Web.UI.Page
+	{
+		protected Logicweb.WebCtls.TabCtl toolTabCtl;
+
+		protected string strFormId;
+		
+		
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+
+			// oId is the form whose sections are listed. It feeds the checkout lookup and the
+			// grid's recId.
+			strFormId = Request.QueryString["oId"];
+
+			SqlConnection intlcon = new SqlConnection(Data.GetDatabaseConnectionString(1));
+			try
+			{
+				intlcon.Open();
+
+				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", intlcon);
+				cmd.Parameters.Add(new SqlParameter("@formId", strFormId));
+
+				bool blnHideAddMenu = false;
+
+				// Only the user who has the form checked out gets Delete and New Section. Others
+				// keep only the Excel export.
+				if (Convert.ToString(cmd.ExecuteScalar()) != Data.UserId())
+				{
+					blnHideAddMenu = true;
+				}
+
+				AppTab toolTab1 = new AppTab();
+				GridCtl grdTemplate = new GridCtl();
+
+ 
+				toolTab1.Title = "Form Sections";
+				toolTab1.TabID = 1;
+
+
+				Logicweb.WebCtls.Menu mnListMenu = new Logicweb.WebCtls.Menu();
+				if (!blnHideAddMenu)
+				{
+					mnListMenu.AddGridMainMenu("Action");
+					// The '3' here and in exportToExcel matches ViewID below, and 'toolGrid'
+					// matches grdTemplate.ID. Change them together.
+					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '3');", "/lgwres/imgs/ico/delete.gif");
+					mnListMenu.AddRightButton("New Section", "Create a new section", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
+				}
+
+				mnListMenu.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid', '3')", "/lgwres/imgs/ico/excel.ico");
+
+				mnListMenu.MenuType = LogicwebEnums.MenuType.Grid;
+				toolTab1.AddMenu(mnListMenu);
+
+
+				grdTemplate.ID = "toolGrid";
+				grdTemplate.AddParams("recId", strFormId);
+				
+				grdTemplate.ViewID = 3;
+				toolTab1.AddControl(grdTemplate, "", false, false);
+
+				toolTabCtl.InAppForm = false;
+				toolTabCtl.AddAppTab(toolTab1);
+			}
+			catch (Exception err)
+			{
+				Data.ErrorHandler(Data.ErrorCode.Application, err.Message);
+			}
+			finally
+			{
+				// Releases the connection on success and on error.
+				intlcon.Close();
+			}
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}
