@@ -8,6 +8,7 @@ namespace symelin.common.sysform
 
 	using Logicweb;
 	using Logicweb.WebCtls;
+	using Menu = Logicweb.WebCtls.Menu;
 
 	/// <summary>
 	/// Summary description for tabList.
