@@ -31,6 +31,8 @@ PSQL="psql -h 127.0.0.1 -p $PG_PORT -U postgres -q -v ON_ERROR_STOP=1"
 $PSQL -c "CREATE DATABASE symelin" >/dev/null
 $PSQL -d symelin -f "$ROOT/db/schema.sql" >/dev/null
 $PSQL -d symelin -f "$ROOT/db/seed.sql" >/dev/null
+CONNSTR="$(grep -o 'Data Source=127.0.0.1,[^"]*' "$ROOT/src/web.config")"
+$PSQL -d symelin -c "UPDATE lgwDatabases SET conn_str='$CONNSTR' WHERE db_id=2" >/dev/null
 
 nohup dotnet "$ROOT/stubs/TdsServer/bin/Debug/net10.0/TdsServer.dll" "$TDS_PORT" \
   "Host=127.0.0.1;Port=$PG_PORT;Username=postgres;Database=symelin" >"$RUN/logs/tds.log" 2>&1 &

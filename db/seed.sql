@@ -1,6 +1,6 @@
 -- Seed data: the system forms and views, two users, a module with nav items, news, and one plain
 -- business form and view, so that every page has something to show.
-INSERT INTO lgwDatabases VALUES (1, 'Main', 'LGW_CONNSTR in web.config');
+INSERT INTO lgwDatabases VALUES (1, 'Main', 'LGW_CONNSTR in web.config'), (2, 'Archive', 'set by start.sh');
 INSERT INTO lgwUsers VALUES (1, 'admin', 'admin123', 'CORP\admin', 'Administrator'), (2, 'clerk', 'clerk123', NULL, 'Clerk');
 INSERT INTO lgwUserPermissions VALUES (1, 'SYS*SECURITY');
 INSERT INTO lgwInternalHosts VALUES ('10.');
@@ -57,10 +57,11 @@ INSERT INTO lgwFormFields (form_id, sect_id, col_name, caption, ctl_type, disp_o
 	(8, NULL, 'title', 'Title', 'text', 10, NULL), (8, NULL, 'script', 'Script', 'text', 20, NULL), (8, NULL, 'disp_order', 'Order', 'text', 30, NULL),
 	(9, NULL, 'title', 'Title', 'text', 10, NULL), (9, NULL, 'script', 'Script', 'text', 20, NULL), (9, NULL, 'icon', 'Icon', 'text', 30, NULL), (9, NULL, 'disp_order', 'Order', 'text', 40, NULL),
 	(10, NULL, 'title', 'Title', 'text', 10, NULL), (10, NULL, 'url', 'URL', 'text', 20, NULL), (10, NULL, 'disp_order', 'Order', 'text', 30, NULL),
-	(11, NULL, 'title', 'Title', 'text', 10, NULL), (11, NULL, 'lock_sql', 'Lock SQL', 'textarea', 20, NULL),
-	(20, 1, 'name', 'Name', 'text', 10, NULL), (20, 1, 'city', 'City', 'text', 20, NULL),
-	(20, 1, 'region', 'Region', 'select', 30, 'SELECT code, name FROM regions ORDER BY name'),
-	(20, 2, 'notes', 'Notes', 'textarea', 40, NULL);
+	(11, NULL, 'title', 'Title', 'text', 10, NULL), (11, NULL, 'lock_sql', 'Lock SQL', 'textarea', 20, NULL);
+INSERT INTO lgwFormFields (field_id, form_id, sect_id, col_name, caption, ctl_type, disp_order, lookup_sql) VALUES
+	(101, 20, 1, 'name', 'Name', 'text', 10, NULL), (102, 20, 1, 'city', 'City', 'text', 20, NULL),
+	(103, 20, 1, 'region', 'Region', 'select', 30, 'SELECT code, name FROM regions ORDER BY name'),
+	(104, 20, 2, 'notes', 'Notes', 'textarea', 40, NULL);
 INSERT INTO lgwFormMenus (form_id, title, script, disp_order) VALUES
 	(0, 'Print', 'window.print();', 1), (0, 'Close', 'window.close();', 2), (0, 'Refresh', 'location.reload();', 3),
 	(20, 'Print', 'window.print();', 1);
@@ -96,7 +97,9 @@ INSERT INTO lgwGridViews (view_id, title, descr, view_sql, proc_name, script, ta
 	(22, 'Form Search', 'Forms by title', 'SELECT form_id, title FROM lgwForms WHERE title LIKE CONCAT(''%'', CAST(@title AS varchar(100)), ''%'') ORDER BY form_id', '', '', 'lgwForms', 'form_id', 1),
 	(23, 'Contacts', 'The contacts of a customer', 'SELECT contact_id, name, phone FROM contacts WHERE cust_id=@recId ORDER BY name', '', '', 'contacts', 'contact_id', NULL),
 	(26, 'Grid View Headers', 'The headers of a grid view', 'SELECT header_id, col_name, caption, disp_order FROM lgwGridHeaders WHERE view_id=@recId ORDER BY disp_order', '', '', 'lgwGridHeaders', 'header_id', 3),
-	(27, 'Grid View Parameters', 'The parameters of a grid view', 'SELECT param_id, param_name, caption, disp_order FROM lgwGridParams WHERE view_id=@recId ORDER BY disp_order', '', '', 'lgwGridParams', 'param_id', 4);
+	(27, 'Grid View Parameters', 'The parameters of a grid view', 'SELECT param_id, param_name, caption, disp_order FROM lgwGridParams WHERE view_id=@recId ORDER BY disp_order', '', '', 'lgwGridParams', 'param_id', 4),
+	(28, 'Standard Menus', 'Standard menus the form lacks', 'SELECT menu_id, title, script FROM lgwFormMenus WHERE form_id=0 AND title NOT IN (SELECT title FROM lgwFormMenus WHERE form_id=@recId) ORDER BY disp_order', '', '', 'lgwFormMenus', 'menu_id', 8),
+	(29, 'Standard Toolbar Buttons', 'Standard toolbar buttons the form lacks', 'SELECT tbar_id, title, script FROM lgwFormTBars WHERE form_id=0 AND title NOT IN (SELECT title FROM lgwFormTBars WHERE form_id=@recId) ORDER BY disp_order', '', '', 'lgwFormTBars', 'tbar_id', 9);
 INSERT INTO lgwGridHeaders (view_id, col_name, caption, disp_order) VALUES (20, 'name', 'Customer Name', 1), (21, 'name', 'Customer Name', 1);
 INSERT INTO lgwGridParams (view_id, param_name, caption, disp_order) VALUES (21, 'name', 'Name', 1), (22, 'title', 'Title', 1), (20, 'region', 'Region', 1);
 INSERT INTO lgwSearches VALUES (1, 'Customers', 21, 1), (2, 'Forms', 22, 2);

@@ -55,11 +55,11 @@ namespace symelin.common.sysform
 				{
 					mnListMenu.AddGridMainMenu("Action");
 					// 'toolGrid' in this script must match grdTemplate.ID set below.
-					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '15');", "/lgwres/imgs/ico/delete.gif");
+					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '19');", "/lgwres/imgs/ico/delete.gif");
 					mnListMenu.AddRightButton("New Modifier", "Add a new modifier to this form", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
 				}
 
-				mnListMenu.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid', '15')", "/lgwres/imgs/ico/excel.ico");
+				mnListMenu.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid', '19')", "/lgwres/imgs/ico/excel.ico");
 
 				mnListMenu.MenuType = LogicwebEnums.MenuType.Grid;
 				toolTab1.AddMenu(mnListMenu);

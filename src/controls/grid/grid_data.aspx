@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="symelin.common.controls.grid.grid_data" %>

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" Inherits="symelin.common.sysform.editNavBar" %>
+<html><head><title>Form Navigation Bar</title><link rel="stylesheet" href="/lgwres/lgw.css"><script src="/lgwres/lgw.js"></script></head>
+<body>
+<form method="post">
+<lw:Menu id="mnMainMenu" runat="server" /><lw:Menu id="mnToolbar" runat="server" />
+<h3>Form Navigation Bar</h3><div>Status: <span id="status"><%= gstrStatus %></span></div>
+<lw:TabCtl id="toolTabCtl" runat="server" />
+</form>
+</body></html>
