@@ -745,7 +745,7 @@ namespace Logicweb
 				if (vDir.StartsWith("/lgwres/"))
 					dir = Path.Combine(HttpRuntime.AppDomainAppPath, "..", "stubs", "lgwres", vDir.Substring(8));
 				else
-					try { dir = HttpContext.Current.Server.MapPath(vDir); } catch (HttpException) { }
+					try { dir = HttpContext.Current.Server.MapPath(vDir); } catch (Exception) { }
 				if (dir == null || vDir.Contains("..") || !Directory.Exists(dir))
 				{
 					Resp.Write(Page("Images", "<p>The folder " + Enc(vDir) + " does not exist.</p>"));
