@@ -15,7 +15,8 @@ as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi
 stop() {
   [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
   for p in fcgi tds; do [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true; done
-  [ -d "$RUN/pgdata" ] && as_pg "$PGBIN/pg_ctl" -D "$RUN/pgdata" -m fast stop >/dev/null 2>&1 || true
+  PGD="$(cat "$RUN/pgdata.path" 2>/dev/null || echo "$RUN/pgdata")"
+  [ -d "$PGD" ] && as_pg "$PGBIN/pg_ctl" -D "$PGD" -m fast stop >/dev/null 2>&1 || true
   rm -f "$RUN"/*.pid
 }
 stop
@@ -24,9 +25,14 @@ stop
 (cd "$ROOT" && dotnet build symelin.slnx -v q -nologo >"/tmp/symelin-build.log" 2>&1) || { cat /tmp/symelin-build.log; exit 1; }
 
 rm -rf "$RUN"; mkdir -p "$RUN/logs" "$RUN/pgdata" "$RUN/nginx"
-[ "$(id -u)" = 0 ] && chown postgres "$RUN/pgdata" "$RUN" "$RUN/logs"
-as_pg "$PGBIN/initdb" -D "$RUN/pgdata" -U postgres --auth=trust >"$RUN/logs/initdb.log"
-as_pg "$PGBIN/pg_ctl" -D "$RUN/pgdata" -l "$RUN/logs/postgres.log" -o "-p $PG_PORT -h 127.0.0.1 -k $RUN" -w start >/dev/null
+PGD="$RUN/pgdata"
+[ "$(id -u)" = 0 ] && chown postgres "$PGD"
+if ! as_pg test -w "$PGD"; then
+  # The user postgres cannot reach this checkout: the data folder goes to /tmp instead.
+  PGD="$(mktemp -d /tmp/symelin-pgdata.XXXXXX)"; chown postgres "$PGD"; echo "$PGD" >"$RUN/pgdata.path"
+fi
+as_pg "$PGBIN/initdb" -D "$PGD" -U postgres --auth=trust >"$RUN/logs/initdb.log"
+as_pg "$PGBIN/pg_ctl" -D "$PGD" -l "$PGD/server.log" -o "-p $PG_PORT -h 127.0.0.1 -k /tmp" -w start >/dev/null
 PSQL="psql -h 127.0.0.1 -p $PG_PORT -U postgres -q -v ON_ERROR_STOP=1"
 $PSQL -c "CREATE DATABASE symelin" >/dev/null
 $PSQL -d symelin -f "$ROOT/db/schema.sql" >/dev/null
