@@ -286,11 +286,14 @@ namespace Logicweb
 					AppTab tab = new AppTab();
 					tab.Title = Convert.ToString(r["title"]);
 					tab.TabID = Convert.ToInt32(r["tab_id"]);
-					GridCtl grid = new GridCtl();
-					grid.ID = "toolGrid" + r["tab_id"];
-					grid.ViewID = Convert.ToInt32(r["view_id"]);
-					grid.AddParams("recId", Q("ID"));
-					tab.AddControl(grid, "", false, true);
+					if (r["view_id"] != DBNull.Value)
+					{
+						GridCtl grid = new GridCtl();
+						grid.ID = "toolGrid" + r["tab_id"];
+						grid.ViewID = Convert.ToInt32(r["view_id"]);
+						grid.AddParams("recId", Q("ID"));
+						tab.AddControl(grid, "", false, true);
+					}
 					tabCtl.AddAppTab(tab);
 				}
 			});

@@ -62,6 +62,7 @@ public class DesignerTests
         Assert.Contains("value=\"Part " + page + "\" readonly", b.Page);
         b.Post(("logicWebAction", "save"), ("f_title", "Changed"));
         Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM " + table + " WHERE title='Changed'"));
+        Db.Scalar("DELETE FROM " + table + " WHERE " + key + "=" + id);
     }
 
     [Fact]

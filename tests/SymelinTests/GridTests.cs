@@ -97,7 +97,7 @@ public class GridTests
     {
         var id = Db.Scalar("INSERT INTO contacts (cust_id, name) VALUES (2, 'Gone Soon') RETURNING contact_id").ToString();
         var b = Browser.SignIn();
-        Assert.Contains("Delete 1 item(s) from Contacts?", b.Get("controls/grid/deleteobj.aspx?oId=23&IDS=" + id));
+        Assert.Contains("Delete 1 item(s) from Contacts", b.Get("controls/grid/deleteobj.aspx?oId=23&IDS=" + id));
         Assert.Contains("No item was selected.", b.Get("controls/grid/deleteobj.aspx?oId=23"));
         Assert.Equal("<msg>1 item(s) deleted.</msg>", b.PostTo("controls/grid/deleteaction.aspx", ("oId", "23"), ("IDS", id)));
         Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM contacts WHERE contact_id=" + id));

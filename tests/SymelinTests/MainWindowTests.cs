@@ -80,6 +80,15 @@ public class MainWindowTests
         Assert.Contains("<h3>Customer</h3><p>The customers we sell to</p>", page);
         Assert.Contains("<h3 class='lwTabTitle'>Contacts</h3>", page);
         Assert.Contains("<td>Ann Smith</td>", page);
+        Db.Scalar("INSERT INTO lgwFormTabs (form_id, title, disp_order) VALUES (20, 'No View Yet', 2)");
+        try
+        {
+            Assert.Contains("<h3 class='lwTabTitle'>No View Yet</h3></div>", Browser.SignIn().Get("stdwin/tabPage.aspx?oId=20&ID=1"));
+        }
+        finally
+        {
+            Db.Scalar("DELETE FROM lgwFormTabs WHERE title='No View Yet'");
+        }
     }
 
     [Fact]
