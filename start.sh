@@ -17,6 +17,7 @@ stop() {
   for p in fcgi tds; do [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true; done
   PGD="$(cat "$RUN/pgdata.path" 2>/dev/null || echo "$RUN/pgdata")"
   [ -d "$PGD" ] && as_pg "$PGBIN/pg_ctl" -D "$PGD" -m fast stop >/dev/null 2>&1 || true
+  case "$PGD" in /tmp/symelin-pgdata.*) rm -rf "$PGD" "$RUN/pgdata.path";; esac
   rm -f "$RUN"/*.pid
 }
 stop
