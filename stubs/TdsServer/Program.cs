@@ -227,12 +227,23 @@ class TdsSession
 
     long lastCount;
 
+    /// <summary>A PostgreSQL command whose parameters go as text of unknown type, so that it infers them.</summary>
+    NpgsqlCommand Command(string sql, IEnumerable<Param> parms)
+    {
+        var cmd = new NpgsqlCommand(sql, pg);
+        foreach (var p in parms)
+            cmd.Parameters.Add(new NpgsqlParameter(p.Name.TrimStart('@'), NpgsqlDbType.Unknown) { Value = p.Value == null ? DBNull.Value : Text(p.Value) });
+        return cmd;
+    }
+
+    /// <summary>A stored procedure runs as SELECT * FROM name(p => @p, ...).</summary>
+    static string ProcCall(string proc, IEnumerable<Param> inputs) =>
+        "SELECT * FROM " + Translate(proc) + "(" + string.Join(", ", inputs.Select(p => p.Name.TrimStart('@') + " => " + p.Name)) + ")";
+
     /// <summary>Runs the statements, writing each result set; doneToken ends each one.</summary>
     void Execute(BinaryWriter w, string sql, List<Param> parms, byte doneToken)
     {
-        using var cmd = new NpgsqlCommand(sql, pg);
-        foreach (var p in parms)
-            cmd.Parameters.Add(new NpgsqlParameter(p.Name.TrimStart('@'), NpgsqlDbType.Unknown) { Value = p.Value == null ? DBNull.Value : Text(p.Value) });
+        using var cmd = Command(sql, parms);
         using var reader = cmd.ExecuteReader();
         do
         {
@@ -332,13 +343,9 @@ class TdsSession
             else if (proc != null && outputs.Count > 0)
             {
                 var inputs = parms.Where(p => !p.Output).ToList();
-                string sql = "SELECT * FROM " + Translate(proc) + "(" +
-                    string.Join(", ", inputs.Select(p => p.Name.TrimStart('@') + " => " + p.Name)) + ")";
                 var values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                using (var cmd = new NpgsqlCommand(sql, pg))
+                using (var cmd = Command(ProcCall(proc, inputs), inputs))
                 {
-                    foreach (var p in inputs)
-                        cmd.Parameters.Add(new NpgsqlParameter(p.Name.TrimStart('@'), NpgsqlDbType.Unknown) { Value = p.Value == null ? DBNull.Value : Text(p.Value) });
                     using var reader = cmd.ExecuteReader();
                     if (reader.Read())
                         for (int i = 0; i < reader.FieldCount; i++)
@@ -355,8 +362,7 @@ class TdsSession
             }
             else if (proc != null)
             {
-                var args = parms.Select(p => p.Name.TrimStart('@') + " => " + p.Name);
-                Execute(w, "SELECT * FROM " + Translate(proc) + "(" + string.Join(", ", args) + ")", parms, 0xFF);
+                Execute(w, ProcCall(proc, parms), parms, 0xFF);
                 w.Write((byte)0x79);
                 w.Write(0);
             }
