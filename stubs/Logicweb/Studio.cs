@@ -113,6 +113,19 @@ namespace Logicweb
 			return Data.Query(sql, args.ToArray());
 		}
 
+		/// <summary>The columns of the SQL that no row of existingSql (whose first column is a column name) names yet.</summary>
+		static List<DataColumn> MissingColumns(string sql, string existingSql, params object[] args)
+		{
+			HashSet<string> have = new HashSet<string>();
+			foreach (DataRow r in Data.Query(existingSql, args).Rows)
+				have.Add(Convert.ToString(r[0]));
+			List<DataColumn> missing = new List<DataColumn>();
+			foreach (DataColumn c in Columns(sql).Columns)
+				if (!have.Contains(c.ColumnName))
+					missing.Add(c);
+			return missing;
+		}
+
 		static bool FormLocked(string formId)
 		{
 			return Convert.ToString(Data.Scalar("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", "@formId", formId)) != Data.UserId();
@@ -493,10 +506,9 @@ namespace Logicweb
 			{
 				DataRow v = GridView.View(Q("oId"));
 				int n = 0;
-				foreach (DataColumn c in Columns(Convert.ToString(v["view_sql"])).Columns)
-					if (Convert.ToInt32(Data.Scalar("SELECT COUNT(*) FROM lgwGridHeaders WHERE view_id=@viewId AND col_name=@col", "@viewId", Q("oId"), "@col", c.ColumnName)) == 0)
-						n += Data.Exec("INSERT INTO lgwGridHeaders (view_id, col_name, caption, disp_order) VALUES (@viewId, @col, @col, @ord)",
-							"@viewId", Q("oId"), "@col", c.ColumnName, "@ord", (c.Ordinal + 1) * 10);
+				foreach (DataColumn c in MissingColumns(Convert.ToString(v["view_sql"]), "SELECT col_name FROM lgwGridHeaders WHERE view_id=@viewId", "@viewId", Q("oId")))
+					n += Data.Exec("INSERT INTO lgwGridHeaders (view_id, col_name, caption, disp_order) VALUES (@viewId, @col, @col, @ord)",
+						"@viewId", Q("oId"), "@col", c.ColumnName, "@ord", (c.Ordinal + 1) * 10);
 				Xml("<msg>" + n + " header(s) added.</msg>");
 			});
 		}
@@ -509,9 +521,9 @@ namespace Logicweb
 		}
 
 		/// <summary>The (code, name) rows of the field's lookup SQL whose name holds q.</summary>
-		static DataTable LookupRows(string q)
+		static DataTable LookupRows(DataRow field, string q)
 		{
-			DataTable dt = Data.Query(Convert.ToString(Field()["lookup_sql"]));
+			DataTable dt = Data.Query(Convert.ToString(field["lookup_sql"]));
 			for (int i = dt.Rows.Count - 1; i >= 0; i--)
 				if (Convert.ToString(dt.Rows[i][1]).IndexOf(q, StringComparison.OrdinalIgnoreCase) < 0)
 					dt.Rows.RemoveAt(i);
@@ -520,9 +532,10 @@ namespace Logicweb
 
 		static string PickList(string q)
 		{
-			string target = "f_" + Field()["col_name"];
+			DataRow field = Field();
+			string target = "f_" + field["col_name"];
 			StringBuilder sb = new StringBuilder("<table class='lwGrid' id='lookup'>");
-			foreach (DataRow r in LookupRows(q).Rows)
+			foreach (DataRow r in LookupRows(field, q).Rows)
 				sb.Append("<tr><td><a href='#' onclick=\"" + HttpUtility.HtmlAttributeEncode("opener.document.getElementById('" + Js(target) + "').value='" + Js(r[0]) + "'; window.close(); return false;") +
 					"\">" + Enc(r[0]) + "</a></td><td>" + Enc(r[1]) + "</td></tr>");
 			return sb + "</table>";
@@ -542,7 +555,7 @@ namespace Logicweb
 			Run(delegate
 			{
 				StringBuilder sb = new StringBuilder("<rows>");
-				foreach (DataRow r in LookupRows(Q("q")).Rows)
+				foreach (DataRow r in LookupRows(Field(), Q("q")).Rows)
 					sb.Append("<row code=\"" + Data.ToXml(Convert.ToString(r[0])) + "\">" + Data.ToXml(Convert.ToString(r[1])) + "</row>");
 				Xml(sb + "</rows>");
 			});
@@ -553,7 +566,7 @@ namespace Logicweb
 			Run(delegate
 			{
 				string name = "";
-				foreach (DataRow r in LookupRows("").Rows)
+				foreach (DataRow r in LookupRows(Field(), "").Rows)
 					if (Convert.ToString(r[0]) == Q("code"))
 						name = Convert.ToString(r[1]);
 				Resp.ContentType = "text/plain";
@@ -690,13 +703,12 @@ namespace Logicweb
 				string formId = Q("oId");
 				DataRow f = Row("SELECT COALESCE(view_sql, '') FROM lgwForms WHERE form_id=@formId", "@formId", formId);
 				int n = 0, order = Convert.ToInt32(Data.Scalar("SELECT COALESCE(MAX(disp_order), 0) FROM lgwFormFields WHERE form_id=@formId", "@formId", formId));
-				foreach (DataColumn c in Columns(Convert.ToString(f[0])).Columns)
-					if (Convert.ToInt32(Data.Scalar("SELECT COUNT(*) FROM lgwFormFields WHERE form_id=@formId AND col_name=@col", "@formId", formId, "@col", c.ColumnName)) == 0)
-					{
-						order += 10;
-						n += Data.Exec("INSERT INTO lgwFormFields (form_id, col_name, caption, ctl_type, disp_order) VALUES (@formId, @col, @col, 'text', @ord)",
-							"@formId", formId, "@col", c.ColumnName, "@ord", order);
-					}
+				foreach (DataColumn c in MissingColumns(Convert.ToString(f[0]), "SELECT col_name FROM lgwFormFields WHERE form_id=@formId", "@formId", formId))
+				{
+					order += 10;
+					n += Data.Exec("INSERT INTO lgwFormFields (form_id, col_name, caption, ctl_type, disp_order) VALUES (@formId, @col, @col, 'text', @ord)",
+						"@formId", formId, "@col", c.ColumnName, "@ord", order);
+				}
 				Xml("<msg>" + n + " field(s) added.</msg>");
 			});
 		}
