@@ -25,7 +25,7 @@ CREATE TABLE lgwFormNavBars (navbar_id serial PRIMARY KEY, form_id int, title va
 CREATE TABLE lgwFormLocks (lock_id serial PRIMARY KEY, form_id int, title varchar(100), lock_sql text);
 
 CREATE TABLE lgwGridViews (view_id serial PRIMARY KEY, title varchar(100), descr varchar(500), view_sql text, proc_name varchar(100),
-	script text, table_name varchar(100), key_col varchar(100), form_id int, checkout_by int);
+	script text, table_name varchar(100), key_col varchar(100), form_id int, checkout_by int, open_url varchar(300));
 CREATE TABLE lgwGridHeaders (header_id serial PRIMARY KEY, view_id int, col_name varchar(100), caption varchar(100), disp_order int);
 CREATE TABLE lgwGridParams (param_id serial PRIMARY KEY, view_id int, param_name varchar(100), caption varchar(100), disp_order int);
 CREATE TABLE lgwSearches (search_id serial PRIMARY KEY, title varchar(100), view_id int, disp_order int);

@@ -15,6 +15,7 @@ INSERT INTO lgwNavItems (mod_id, title, url, disp_order) VALUES
 	(1, 'Grid Views', '/symelin/common/stdwin/listPage.aspx?oId=1', 2),
 	(1, 'Security', '/symelin/common/security/security.aspx', 3),
 	(1, 'Backup', '/symelin/common/sysform/backup.aspx', 4),
+	(1, 'Reload Settings', '/symelin/common/sysform/reloadAppData.aspx', 5),
 	(2, 'Customers', '/symelin/common/stdwin/listPage.aspx?oId=20', 1),
 	(2, 'Search', '/symelin/common/controls/search/search.aspx', 2);
 
@@ -45,13 +46,13 @@ INSERT INTO lgwFormFields (form_id, sect_id, col_name, caption, ctl_type, disp_o
 	(2, NULL, 'title', 'Title', 'text', 10, NULL), (2, NULL, 'descr', 'Description', 'text', 20, NULL),
 	(2, NULL, 'view_sql', 'View SQL', 'textarea', 30, NULL), (2, NULL, 'proc_name', 'Procedure', 'text', 40, NULL),
 	(2, NULL, 'script', 'Script', 'textarea', 50, NULL), (2, NULL, 'table_name', 'Table', 'text', 60, NULL),
-	(2, NULL, 'key_col', 'Key Column', 'text', 70, NULL), (2, NULL, 'form_id', 'Form', 'text', 80, NULL),
+	(2, NULL, 'key_col', 'Key Column', 'text', 70, NULL), (2, NULL, 'form_id', 'Form', 'text', 80, NULL), (2, NULL, 'open_url', 'Row Opens', 'text', 90, NULL),
 	(3, NULL, 'col_name', 'Column', 'text', 10, NULL), (3, NULL, 'caption', 'Caption', 'text', 20, NULL), (3, NULL, 'disp_order', 'Order', 'text', 30, NULL),
 	(4, NULL, 'param_name', 'Parameter', 'text', 10, NULL), (4, NULL, 'caption', 'Caption', 'text', 20, NULL), (4, NULL, 'disp_order', 'Order', 'text', 30, NULL),
 	(5, NULL, 'title', 'Title', 'text', 10, NULL), (5, NULL, 'disp_order', 'Order', 'text', 20, NULL),
 	(6, NULL, 'title', 'Title', 'text', 10, NULL), (6, NULL, 'view_id', 'View', 'text', 20, NULL), (6, NULL, 'disp_order', 'Order', 'text', 30, NULL),
 	(7, NULL, 'col_name', 'Column', 'text', 10, NULL), (7, NULL, 'caption', 'Caption', 'text', 20, NULL),
-	(7, NULL, 'ctl_type', 'Control Type', 'text', 30, NULL), (7, NULL, 'sect_id', 'Section', 'text', 40, NULL),
+	(7, NULL, 'ctl_type', 'Control Type', 'select', 30, 'SELECT ''text'' AS code, ''text'' AS name UNION ALL SELECT ''textarea'', ''textarea'' UNION ALL SELECT ''select'', ''select'' UNION ALL SELECT ''lookup'', ''lookup'''), (7, NULL, 'sect_id', 'Section', 'text', 40, NULL),
 	(7, NULL, 'disp_order', 'Order', 'text', 50, NULL), (7, NULL, 'lookup_sql', 'Lookup SQL', 'textarea', 60, NULL),
 	(7, NULL, 'is_required', 'Required', 'text', 70, NULL),
 	(8, NULL, 'title', 'Title', 'text', 10, NULL), (8, NULL, 'script', 'Script', 'text', 20, NULL), (8, NULL, 'disp_order', 'Order', 'text', 30, NULL),
@@ -60,7 +61,7 @@ INSERT INTO lgwFormFields (form_id, sect_id, col_name, caption, ctl_type, disp_o
 	(11, NULL, 'title', 'Title', 'text', 10, NULL), (11, NULL, 'lock_sql', 'Lock SQL', 'textarea', 20, NULL);
 INSERT INTO lgwFormFields (field_id, form_id, sect_id, col_name, caption, ctl_type, disp_order, lookup_sql) VALUES
 	(101, 20, 1, 'name', 'Name', 'text', 10, NULL), (102, 20, 1, 'city', 'City', 'text', 20, NULL),
-	(103, 20, 1, 'region', 'Region', 'select', 30, 'SELECT code, name FROM regions ORDER BY name'),
+	(103, 20, 1, 'region', 'Region', 'lookup', 30, 'SELECT code, name FROM regions ORDER BY name'),
 	(104, 20, 2, 'notes', 'Notes', 'textarea', 40, NULL);
 INSERT INTO lgwFormMenus (form_id, title, script, disp_order) VALUES
 	(0, 'Print', 'window.print();', 1), (0, 'Close', 'window.close();', 2), (0, 'Refresh', 'location.reload();', 3),
@@ -78,6 +79,7 @@ INSERT INTO lgwFormNavBars (form_id, title, url, disp_order) VALUES
 	(1, 'Lockers', '/symelin/common/sysform/lockList.aspx?oId={ID}', 7),
 	(1, 'Hints', '/symelin/common/sysform/formHints.aspx?oId={ID}', 8),
 	(1, 'Help', '/symelin/common/help/formHelp.aspx?oId={ID}', 9),
+	(1, 'Preview', '/symelin/common/sysform/SetBaseFormPreviewValues.aspx?oId={ID}', 10),
 	(20, 'Customer', '/symelin/common/stdwin/formStd.aspx?oId=20&ID={ID}', 1),
 	(20, 'Contacts', '/symelin/common/stdwin/tabPage.aspx?oId=20&ID={ID}', 2);
 INSERT INTO lgwFormLocks (form_id, title, lock_sql) VALUES (20, 'Closed customers', 'SELECT 1');
@@ -100,6 +102,16 @@ INSERT INTO lgwGridViews (view_id, title, descr, view_sql, proc_name, script, ta
 	(27, 'Grid View Parameters', 'The parameters of a grid view', 'SELECT param_id, param_name, caption, disp_order FROM lgwGridParams WHERE view_id=@recId ORDER BY disp_order', '', '', 'lgwGridParams', 'param_id', 4),
 	(28, 'Standard Menus', 'Standard menus the form lacks', 'SELECT menu_id, title, script FROM lgwFormMenus WHERE form_id=0 AND title NOT IN (SELECT title FROM lgwFormMenus WHERE form_id=@recId) ORDER BY disp_order', '', '', 'lgwFormMenus', 'menu_id', 8),
 	(29, 'Standard Toolbar Buttons', 'Standard toolbar buttons the form lacks', 'SELECT tbar_id, title, script FROM lgwFormTBars WHERE form_id=0 AND title NOT IN (SELECT title FROM lgwFormTBars WHERE form_id=@recId) ORDER BY disp_order', '', '', 'lgwFormTBars', 'tbar_id', 9);
+-- Where a view's row opens: {ID} is the row key, {recId} (any grid parameter by its name) the grid's value.
+UPDATE lgwGridViews v SET open_url='/symelin/common/' || u.url FROM (VALUES
+	(5, 'sysform/editform.aspx?ID={ID}'), (22, 'sysform/editform.aspx?ID={ID}'), (1, 'sysform/editgrid.aspx?ID={ID}'),
+	(20, 'navbar/form.aspx?oId=20&ID={ID}'), (21, 'navbar/form.aspx?oId=20&ID={ID}'),
+	(3, 'sysform/editSect.aspx?PID={recId}&ID={ID}'), (2, 'sysform/editTab.aspx?PID={recId}&ID={ID}'),
+	(4, 'sysform/editControl.aspx?PID={recId}&ID={ID}'), (6, 'sysform/editMenu.aspx?PID={recId}&ID={ID}'),
+	(7, 'sysform/editTBar.aspx?PID={recId}&ID={ID}'), (8, 'sysform/editNavBar.aspx?PID={recId}&ID={ID}'),
+	(19, 'sysform/editLock.aspx?PID={recId}&ID={ID}'),
+	(26, 'sysform/editgridHeader.aspx?PID={recId}&ID={ID}'), (27, 'sysform/editgridParam.aspx?PID={recId}&ID={ID}')) u(id, url)
+WHERE v.view_id=u.id;
 INSERT INTO lgwGridHeaders (view_id, col_name, caption, disp_order) VALUES (20, 'name', 'Customer Name', 1), (21, 'name', 'Customer Name', 1);
 INSERT INTO lgwGridParams (view_id, param_name, caption, disp_order) VALUES (21, 'name', 'Name', 1), (22, 'title', 'Title', 1), (20, 'region', 'Region', 1);
 INSERT INTO lgwSearches VALUES (1, 'Customers', 21, 1), (2, 'Forms', 22, 2);

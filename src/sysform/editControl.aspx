@@ -3,6 +3,7 @@
 <body>
 <form method="post">
 <lw:Menu id="mnMainMenu" runat="server" /><lw:Menu id="mnToolbar" runat="server" />
+<% if (gstrId.Length > 0) { %><div class="lwNavBar"><a href="/symelin/common/sysform/lookupSQL.aspx?oId=<%= HttpUtility.UrlEncode(gstrId) %>" target="_blank">Lookup SQL</a></div><% } %>
 <h3>Form Field</h3><div>Status: <span id="status"><%= gstrStatus %></span> <span id="ctlType"><%= gstrType %></span> <span id="ctlId"><%= gstrId %></span></div>
 <lw:TabCtl id="toolTabCtl" runat="server" />
 </form>

@@ -39,7 +39,7 @@ namespace Logicweb
 			string recId = req.QueryString["ID"];
 			if (string.IsNullOrEmpty(recId))
 				recId = req.Form["logicWebSubmitId"] ?? "";
-			DataTable fields = Data.Query(conn, "SELECT f.col_name, f.caption, f.ctl_type, f.lookup_sql, COALESCE(s.title, '') AS sect FROM lgwFormFields f LEFT JOIN lgwFormSections s ON s.sect_id=f.sect_id WHERE f.form_id=@formId ORDER BY s.disp_order, f.disp_order", "@formId", formId.ToString());
+			DataTable fields = Data.Query(conn, "SELECT f.field_id, f.col_name, f.caption, f.ctl_type, f.lookup_sql, COALESCE(s.title, '') AS sect FROM lgwFormFields f LEFT JOIN lgwFormSections s ON s.sect_id=f.sect_id WHERE f.form_id=@formId ORDER BY s.disp_order, f.disp_order", "@formId", formId.ToString());
 
 			string action = req.HttpMethod == "POST" ? req.Form["logicWebAction"] : null;
 			string script = "";
@@ -156,14 +156,14 @@ namespace Logicweb
 				}
 				string col = Convert.ToString(f["col_name"]);
 				string val = Record != null && Record.Table.Columns.Contains(col) ? Convert.ToString(Record[col]) : "";
-				tab.AddControl(new LiteralControl("<div class='lwField'>" + Input(col, Convert.ToString(f["ctl_type"]), Convert.ToString(f["lookup_sql"]), val) + "</div>"),
+				tab.AddControl(new LiteralControl("<div class='lwField'>" + Input(Convert.ToString(f["field_id"]), col, Convert.ToString(f["ctl_type"]), Convert.ToString(f["lookup_sql"]), val) + "</div>"),
 					Convert.ToString(f["caption"]), true, false);
 			}
 			foreach (AppTab t in order)
 				tabCtl.AddAppTab(t);
 		}
 
-		string Input(string col, string type, string lookupSql, string val)
+		string Input(string fieldId, string col, string type, string lookupSql, string val)
 		{
 			string name = "f_" + col, ro = editLock ? " readonly disabled" : "";
 			string v = HttpUtility.HtmlAttributeEncode(val);
@@ -176,7 +176,10 @@ namespace Logicweb
 					sb.Append("<option value=\"" + HttpUtility.HtmlAttributeEncode(Convert.ToString(r[0])) + "\"" + (Convert.ToString(r[0]) == val ? " selected" : "") + ">" + HttpUtility.HtmlEncode(Convert.ToString(r[1])) + "</option>");
 				return sb + "</select>";
 			}
-			return "<input type='text' name='" + name + "' id='" + name + "' value=\"" + v + "\"" + ro + ">";
+			string input = "<input type='text' name='" + name + "' id='" + name + "' value=\"" + v + "\"" + ro + ">";
+			if (type == "lookup")
+				input += " <button type='button' onclick=\"lwOpen('/symelin/common/controls/lookup/luSingle.aspx?oId=" + fieldId + "');\"" + ro + ">...</button>";
+			return input;
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Logicweb
 	{
 		internal static DataRow View(object viewId)
 		{
-			DataTable dt = Data.Query("SELECT view_id, title, descr, view_sql, proc_name, script, table_name, key_col, form_id FROM lgwGridViews WHERE view_id=@viewId", "@viewId", Convert.ToString(viewId));
+			DataTable dt = Data.Query("SELECT view_id, title, descr, view_sql, proc_name, script, table_name, key_col, form_id, COALESCE(open_url, '') AS open_url FROM lgwGridViews WHERE view_id=@viewId", "@viewId", Convert.ToString(viewId));
 			if (dt.Rows.Count == 0)
 				throw new ApplicationException("Grid view " + viewId + " does not exist.");
 			return dt.Rows[0];

@@ -332,6 +332,8 @@ namespace Logicweb
 					menu.AddGridMainMenu("Action");
 					menu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid" + part[0] + "', '" + part[0] + "');", "/lgwres/imgs/ico/delete.gif");
 					menu.AddRightButton("New", "Create a new item", "lwOpen('/symelin/common/sysform/" + part[2] + ".aspx?PID=" + Js(viewId) + "');", "/lgwres/imgs/ico/new.ico");
+					if (part[0] == "26")
+						menu.AddRightButton("Auto Headers", "Add a header for each column that has none", "lwOpen('/symelin/common/controls/grid/autoheader.aspx?oId=" + Js(viewId) + "');", "/lgwres/imgs/ico/new.ico");
 					menu.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid" + part[0] + "', '" + part[0] + "')", "/lgwres/imgs/ico/excel.ico");
 					menu.MenuType = LogicwebEnums.MenuType.Grid;
 					tab.AddMenu(menu);
@@ -461,7 +463,7 @@ namespace Logicweb
 				}
 				else if (Q("type") == "form-field-attrs")
 				{
-					foreach (string t in new[] { "text", "textarea", "select" })
+					foreach (string t in new[] { "text", "textarea", "select", "lookup" })
 						sb.Append("<option value='ctl_type=" + t + "'>Control Type: " + t + "</option>");
 					sb.Append("<option value='is_required=1'>Required: Yes</option><option value='is_required=0'>Required: No</option>");
 				}
@@ -703,7 +705,7 @@ namespace Logicweb
 				string formId = Q("oId");
 				DataRow f = Row("SELECT COALESCE(view_sql, '') FROM lgwForms WHERE form_id=@formId", "@formId", formId);
 				int n = 0, order = Convert.ToInt32(Data.Scalar("SELECT COALESCE(MAX(disp_order), 0) FROM lgwFormFields WHERE form_id=@formId", "@formId", formId));
-				foreach (DataColumn c in MissingColumns(Convert.ToString(f[0]), "SELECT col_name FROM lgwFormFields WHERE form_id=@formId", "@formId", formId))
+				foreach (DataColumn c in MissingColumns(Convert.ToString(f[0]), "SELECT col_name FROM lgwFormFields WHERE form_id=@formId UNION SELECT key_col FROM lgwForms WHERE form_id=@formId", "@formId", formId))
 				{
 					order += 10;
 					n += Data.Exec("INSERT INTO lgwFormFields (form_id, col_name, caption, ctl_type, disp_order) VALUES (@formId, @col, @col, 'text', @ord)",
@@ -757,9 +759,10 @@ namespace Logicweb
 			Run(delegate
 			{
 				string dir = null;
+				vDir = vDir ?? "";
 				if (vDir.StartsWith("/lgwres/"))
 					dir = Path.Combine(HttpRuntime.AppDomainAppPath, "..", "stubs", "lgwres", vDir.Substring(8));
-				else
+				else if (vDir.Length > 0)
 					try { dir = HttpContext.Current.Server.MapPath(vDir); } catch (Exception) { }
 				if (dir == null || vDir.Contains("..") || !Directory.Exists(dir))
 				{

@@ -93,7 +93,7 @@ namespace Logicweb.WebCtls
 		}
 	}
 
-	/// <summary>A view's rows as a table, a check box for each row key.</summary>
+	/// <summary>A view's rows as a table, a check box for each row key; a link on the key opens the row where the view says.</summary>
 	public class GridCtl : Control
 	{
 		public int ViewID;
@@ -111,15 +111,24 @@ namespace Logicweb.WebCtls
 				qs.Append("&" + HttpUtility.UrlEncode(p.Key) + "=" + HttpUtility.UrlEncode(p.Value));
 			w.Write("<table class='lwGrid' border='1' id='" + ID + "' data-view='" + ViewID + "' data-params=\"" + HttpUtility.HtmlAttributeEncode(qs.ToString()) + "\">");
 			DataTable dt = GridView.Rows(ViewID, Params);
+			// Where a row opens: the view's URL, with {ID} the row key and {name} each grid parameter.
+			string open = Convert.ToString(GridView.View(ViewID)["open_url"]);
+			foreach (KeyValuePair<string, string> p in Params)
+				open = open.Replace("{" + p.Key + "}", HttpUtility.UrlEncode(p.Value));
 			w.Write("<tr><th></th>");
 			foreach (string caption in GridView.Captions(ViewID, dt))
 				w.Write("<th>" + HttpUtility.HtmlEncode(caption) + "</th>");
 			w.Write("</tr>");
 			foreach (DataRow r in dt.Rows)
 			{
-				w.Write("<tr><td><input type='checkbox' name='" + ID + "_sel' value=\"" + HttpUtility.HtmlAttributeEncode(Convert.ToString(r[0])) + "\"></td>");
+				string key = Convert.ToString(r[0]);
+				w.Write("<tr><td><input type='checkbox' name='" + ID + "_sel' value=\"" + HttpUtility.HtmlAttributeEncode(key) + "\"></td>");
 				for (int i = 0; i < dt.Columns.Count; i++)
-					w.Write("<td>" + HttpUtility.HtmlEncode(Convert.ToString(r[i])) + "</td>");
+					if (i == 0 && open.Length > 0)
+						w.Write("<td><a href=\"" + HttpUtility.HtmlAttributeEncode(open.Replace("{ID}", HttpUtility.UrlEncode(key))) +
+							"\" target='_blank' onclick='lwOpen(this.href); return false;'>" + HttpUtility.HtmlEncode(key) + "</a></td>");
+					else
+						w.Write("<td>" + HttpUtility.HtmlEncode(Convert.ToString(r[i])) + "</td>");
 				w.Write("</tr>");
 			}
 			w.Write("</table>");

@@ -15,7 +15,8 @@ function doBulkUpdate(grid, type, formId) {
 	lwOpen(lwGridBase + 'bulkUpdate.aspx?type=' + type + '&oId=' + encodeURIComponent(formId || '') + '&view=' + lwGridAttr(grid, 'data-view') + '&IDS=' + encodeURIComponent(lwChecked(grid)));
 }
 function lwSubmit(action) { document.getElementById('logicWebAction').value = action; document.forms[0].submit(); }
-function lwRefreshOpener(grid) { if (window.opener && !window.opener.closed) window.opener.location.reload(); }
+// The opener of this window, or of the window this frame is in (a record opened on a form's navigation page).
+function lwRefreshOpener(grid) { var o = window.top.opener; if (o && !o.closed) o.location.reload(); }
 function lwPost(url, data) {
 	var x = new XMLHttpRequest();
 	x.open('POST', url, false);

@@ -17,6 +17,7 @@ public class DesignerTests
         Assert.Equal("Who buys", Db.Scalar("SELECT descr FROM lgwForms WHERE form_id=20"));
         b.Post(("logicWebAction", "checkin"));
         Assert.Contains("<span id=\"status\">Locked</span>", b.Page);
+        Db.Scalar("UPDATE lgwForms SET descr='The customers we sell to' WHERE form_id=20");
     }
 
     [Fact]
@@ -34,7 +35,7 @@ public class DesignerTests
     {
         Db.Scalar("UPDATE lgwForms SET checkout_by=1 WHERE form_id=20");
         var b = Browser.SignIn();
-        Assert.Contains("<span id=\"ctlType\">select</span> <span id=\"ctlId\">103</span>", b.Get("sysform/editControl.aspx?PID=20&ID=103"));
+        Assert.Contains("<span id=\"ctlType\">lookup</span> <span id=\"ctlId\">103</span>", b.Get("sysform/editControl.aspx?PID=20&ID=103"));
         Assert.Contains("<span id=\"ctlType\">text</span> <span id=\"ctlId\"></span>", b.Get("sysform/editControl.aspx?PID=20"));
         b.Post(("logicWebAction", "save"), ("f_col_name", "fax"), ("f_caption", "Fax"));
         var id = Db.Scalar("SELECT field_id FROM lgwFormFields WHERE form_id=20 AND col_name='fax'");
@@ -71,10 +72,12 @@ public class DesignerTests
         Db.Scalar("DELETE FROM lgwFormFields WHERE form_id=20 AND col_name NOT IN ('name', 'city', 'region', 'notes'); UPDATE lgwFormFields SET disp_order=5 WHERE field_id=104");
         var b = Browser.SignIn();
         Assert.Contains("autofieldaction.aspx?oId=20", b.Get("sysform/autoFields.aspx?oId=20"));
-        Assert.Equal("<msg>2 field(s) added.</msg>", b.Get("sysform/autofieldaction.aspx?oId=20"));
-        Assert.Equal("<msg>6 field(s) sorted.</msg>", b.Get("sysform/sortfields.aspx?oId=20"));
-        Assert.Equal("notes,name,city,region,cust_id,phone 10,20,30,40,50,60", Db.Scalar(
+        // The key column (cust_id) gets no field: the database fills it.
+        Assert.Equal("<msg>1 field(s) added.</msg>", b.Get("sysform/autofieldaction.aspx?oId=20"));
+        Assert.Equal("<msg>5 field(s) sorted.</msg>", b.Get("sysform/sortfields.aspx?oId=20"));
+        Assert.Equal("notes,name,city,region,phone 10,20,30,40,50", Db.Scalar(
             "SELECT string_agg(col_name, ',' ORDER BY disp_order) || ' ' || string_agg(disp_order::text, ',' ORDER BY disp_order) FROM lgwFormFields WHERE form_id=20"));
+        Db.Scalar("DELETE FROM lgwFormFields WHERE form_id=20 AND field_id>104; UPDATE lgwFormFields SET disp_order=(field_id-100)*10 WHERE form_id=20");
     }
 
     [Fact]
@@ -107,6 +110,24 @@ public class DesignerTests
         var b = Browser.SignIn();
         Assert.Contains("<img src=\"/lgwres/imgs/ico/news.gif\"> news.gif", b.Get("sysform/LoadImages.aspx?vdir=/lgwres/imgs/ico"));
         Assert.Contains("The folder /nowhere does not exist.", b.Get("sysform/LoadImages.aspx?vdir=/nowhere"));
+        Assert.Contains("The folder  does not exist.", b.Get("sysform/LoadImages.aspx"));
+    }
+
+    [Fact]
+    public void TheEditorsLinkTheirRecordsOwnPages()
+    {
+        var b = Browser.SignIn();
+        b.Get("sysform/editgrid.aspx?ID=20");
+        foreach (var page in new[] { "stdwin/formGrid", "sysform/viewHints", "controls/grid/preview" })
+            Assert.Contains("/symelin/common/" + page + ".aspx?oId=20\"", b.Page);
+        Assert.DoesNotContain("viewHints", b.Get("sysform/editgrid.aspx"));
+        Assert.Contains("lwOpen(&#39;/symelin/common/controls/grid/autoheader.aspx?oId=20&#39;);", b.Get("stdwin/formGrid.aspx?oId=20"));
+        Assert.Contains("/symelin/common/sysform/SetBaseFormPreviewValues.aspx?oId=20\"", b.Get("sysform/editform.aspx?ID=20"));
+        Assert.Contains("/symelin/common/sysform/lookupSQL.aspx?oId=103\"", b.Get("sysform/editControl.aspx?PID=20&ID=103"));
+        Assert.DoesNotContain("lookupSQL", b.Get("sysform/editControl.aspx?PID=20"));
+        Assert.Contains("/symelin/common/sysform/LoadImages.aspx?vdir=/lgwres/imgs/ico/\"", b.Get("sysform/editTBar.aspx?PID=0&ID=1"));
+        Assert.DoesNotContain("LoadImages", b.Get("sysform/editTBar.aspx?PID=0"));
+        Assert.Contains("<a href=\"/symelin/common/sysform/reloadAppData.aspx\" target='stage'>Reload Settings</a>", b.Get("login/navLeft.aspx?modId=1"));
     }
 
     [Fact]

@@ -24,6 +24,22 @@ public class GridTests
     }
 
     [Fact]
+    public void AGridRowOpensItsRecordWhereTheViewSays()
+    {
+        var b = Browser.SignIn();
+        var form = RowLink(b.Get("stdwin/listPage.aspx?oId=5"), "20");
+        Assert.Equal("sysform/editform.aspx?ID=20", form);
+        Assert.Contains("value=\"Customer\"", b.Get(form));
+        var section = RowLink(b.Get("sysform/sectionList.aspx?oId=20"), "2");
+        Assert.Equal("sysform/editSect.aspx?PID=20&ID=2", section);
+        Assert.Contains("value=\"Details\"", b.Get(section));
+        Assert.DoesNotContain("lwOpen(this.href)", b.Get("stdwin/tabPage.aspx?oId=20&ID=1"));
+    }
+
+    static string RowLink(string page, string key) => System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page,
+        "<td><a href=\"/symelin/common/([^\"]*)\" target='_blank' onclick='lwOpen\\(this.href\\); return false;'>" + key + "</a></td>").Groups[1].Value);
+
+    [Fact]
     public void TheGridViewEditorIsLockedUntilCheckedOut()
     {
         Db.Scalar("UPDATE lgwGridViews SET checkout_by=NULL, title='Contacts' WHERE view_id=23");
@@ -40,6 +56,7 @@ public class GridTests
         b.Post(("logicWebAction", "checkin"));
         Assert.Contains("<span id=\"status\">Locked</span>", b.Page);
         Assert.Equal(DBNull.Value, Db.Scalar("SELECT checkout_by FROM lgwGridViews WHERE view_id=23"));
+        Db.Scalar("UPDATE lgwGridViews SET title='Contacts' WHERE view_id=23");
     }
 
     [Fact]

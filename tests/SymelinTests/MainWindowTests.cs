@@ -50,6 +50,7 @@ public class MainWindowTests
         b.Post(("logicWebAction", "save"), ("f_name", "Zed Corp"), ("f_region", "E"));
         Assert.Contains("<span id=\"status\">Open</span>", b.Page);
         Assert.Equal("E", Db.Scalar("SELECT region FROM customers WHERE name='Zed Corp'"));
+        Db.Scalar("UPDATE customers SET city='Shelbyville' WHERE cust_id=2; DELETE FROM customers WHERE name='Zed Corp'");
     }
 
     [Theory]
@@ -89,6 +90,17 @@ public class MainWindowTests
         {
             Db.Scalar("DELETE FROM lgwFormTabs WHERE title='No View Yet'");
         }
+    }
+
+    [Fact]
+    public void ALookupFieldOpensTheLookupForItsInput()
+    {
+        var b = Browser.SignIn();
+        b.Get("stdwin/formStd.aspx?oId=20&ID=1");
+        var lookup = System.Text.RegularExpressions.Regex.Match(b.Page, "id='f_region' value=\"N\"> <button type='button' onclick=\"lwOpen\\('/symelin/common/([^']*)'\\);\">").Groups[1].Value;
+        Assert.Equal("controls/lookup/luSingle.aspx?oId=103", lookup);
+        Assert.Contains("opener.document.getElementById(&#39;f_region&#39;).value=&#39;S&#39;", b.Get(lookup));
+        Assert.Contains("<option value=\"lookup\" selected>lookup</option>", b.Get("sysform/editControl.aspx?PID=20&ID=103"));
     }
 
     [Fact]

@@ -172,7 +172,7 @@ public class SignInTests
     public void SmallPagesShowWhatTheyAreGiven()
     {
         var b = Browser.SignIn();
-        Assert.Contains("<td id=\"objName\">Customers</td>", b.Get("controls/lookup/objBasicInfo.aspx?oType=1&oId=5"));
+        Assert.Contains("<td id=\"objName\">Customers</td></tr><tr><td>Id:</td><td id=\"recId\">5</td>", b.Get("controls/lookup/objBasicInfo.aspx?oType=1&oId=5"));
         Assert.Contains("<frame name=\"dlg\" src=\"/x.aspx?a=1&amp;b=2\">", b.Get("stddlg/dlgframe.aspx?pgUrl=" + Uri.EscapeDataString("/x.aspx?a=1&b=2")));
         Assert.Contains("<h2>About</h2>", b.Get("help/about.aspx"));
         Assert.Contains("There is no help for this form.", b.Get("nohelp/nohelp.aspx"));
