@@ -18,7 +18,13 @@ namespace Logicweb
 		/// <summary>Runs the view's SQL with the given parameters (each as @name).</summary>
 		internal static DataTable Rows(object viewId, IEnumerable<KeyValuePair<string, string>> parms)
 		{
-			string sql = Convert.ToString(View(viewId)["view_sql"]);
+			return Rows(View(viewId), parms);
+		}
+
+		/// <summary>Runs the SQL of a view already read with View.</summary>
+		internal static DataTable Rows(DataRow view, IEnumerable<KeyValuePair<string, string>> parms)
+		{
+			string sql = Convert.ToString(view["view_sql"]);
 			List<object> args = new List<object>();
 			foreach (KeyValuePair<string, string> p in parms)
 				if (sql.IndexOf("@" + p.Key, StringComparison.OrdinalIgnoreCase) >= 0)

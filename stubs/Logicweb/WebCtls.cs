@@ -110,9 +110,10 @@ namespace Logicweb.WebCtls
 			foreach (KeyValuePair<string, string> p in Params)
 				qs.Append("&" + HttpUtility.UrlEncode(p.Key) + "=" + HttpUtility.UrlEncode(p.Value));
 			w.Write("<table class='lwGrid' border='1' id='" + ID + "' data-view='" + ViewID + "' data-params=\"" + HttpUtility.HtmlAttributeEncode(qs.ToString()) + "\">");
-			DataTable dt = GridView.Rows(ViewID, Params);
+			DataRow view = GridView.View(ViewID);
+			DataTable dt = GridView.Rows(view, Params);
 			// Where a row opens: the view's URL, with {ID} the row key and {name} each grid parameter.
-			string open = Convert.ToString(GridView.View(ViewID)["open_url"]);
+			string open = Convert.ToString(view["open_url"]);
 			foreach (KeyValuePair<string, string> p in Params)
 				open = open.Replace("{" + p.Key + "}", HttpUtility.UrlEncode(p.Value));
 			w.Write("<tr><th></th>");
