@@ -65,7 +65,8 @@ namespace symelin.common.login
 						return;
 					}
 
-					int iCount = Convert.ToInt32(retryCount.Value) + 1;
+					int iCount = Convert.ToInt32(Session["retryCount"]) + 1;
+					Session["retryCount"]=iCount;
 					retryCount.Value=iCount.ToString();
 				
 					if(iCount>3)
@@ -110,6 +111,7 @@ namespace symelin.common.login
 				try
 				{
 					System.Web.Security.FormsAuthentication.SetAuthCookie(strUserId,false);
+					Session.Remove("retryCount");
 					bLoginSuccessed=true;
 				}
 				catch(System.Exception exc)

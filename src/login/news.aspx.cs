@@ -29,7 +29,7 @@ namespace symelin.common.login
 
 					string sHt = Convert.ToString(oReader[2]);
 					if(sHt.Length > 0)
-						Response.Write("<b>More Information: </b><a target='_blank' style='font-weight:normal;' href=\"" + sHt + "\">" + sHt + "</a>");
+						Response.Write("<b>More Information: </b><a target='_blank' style='font-weight:normal;' href=\"" + System.Web.HttpUtility.HtmlEncode(System.Text.RegularExpressions.Regex.IsMatch(sHt, "^(https?:|mailto:|/|[^:]*$)", System.Text.RegularExpressions.RegexOptions.IgnoreCase) ? sHt : "#") + "\">" + System.Web.HttpUtility.HtmlEncode(sHt) + "</a>");
 
 					Response.Write("<br><br></td></tr>");
 				}

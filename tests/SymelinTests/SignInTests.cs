@@ -67,7 +67,8 @@ public class SignInTests
         b.Get("login/home.aspx");
         for (int i = 0; i < 3; i++)
             Assert.Contains("Invalid password", b.Post(("username", "admin"), ("password", "nope")));
-        b.Post(("username", "admin"), ("password", "admin123"));
+        // The count is kept on the server: the form's own field starting over changes nothing.
+        b.Post(("username", "admin"), ("password", "admin123"), ("retryCount", "0"));
         Assert.Contains("Too many tries", b.Page);
         Assert.DoesNotContain("loginZone", b.Page);
     }
@@ -131,6 +132,15 @@ public class SignInTests
         Assert.Contains("The new intranet is open.<br>Tell us what you think.", page);
         Assert.Contains("More Information: </b><a target='_blank' style='font-weight:normal;' href=\"http://intranet/welcome\"", page);
         Assert.DoesNotContain("Old notice", page);
+        Db.Scalar("INSERT INTO lgwNews (title, news, http, modified_on) VALUES ('Search', 'x', 'http://intranet/find?q=\"hours\"&y=<b>', now())");
+        try
+        {
+            Assert.Contains("href=\"http://intranet/find?q=&quot;hours&quot;&amp;y=&lt;b&gt;\">http://intranet/find?q=&quot;hours&quot;&amp;y=&lt;b&gt;</a>", Browser.SignIn().Get("login/news.aspx"));
+        }
+        finally
+        {
+            Db.Scalar("DELETE FROM lgwNews WHERE title='Search'");
+        }
     }
 
     [Fact]
