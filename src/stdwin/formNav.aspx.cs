@@ -21,10 +21,10 @@ namespace symelin.common.stdwin{
 		protected string gstrTitle="";
 
 		private void Page_Load(object sender, System.EventArgs e){
-			Logicweb.Studio oApp = new Logicweb.Studio();
+			Logicweb.Studio oStd = new Logicweb.Studio();
 			// The three strings go in by reference so the call can fill in the record's id, status
 			// and title; the left nav bar is this shell's only extra control.
-			oApp.RenderStdNavForm(
+			oStd.RenderStdNavForm(
 				mnMainMenu,
 				mnToolbar,
 				toolTabCtl,

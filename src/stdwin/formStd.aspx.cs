@@ -19,11 +19,11 @@ namespace symelin.common.stdwin{
 		protected string gstrTitle = "";
 
 		private void Page_Load(object sender, System.EventArgs e){
-			Logicweb.Studio oApp = new Logicweb.Studio();
+			Logicweb.Studio oStd = new Logicweb.Studio();
 
 			// Same rendering as the nav shell but with no left nav bar; id, status and title come
 			// back through the ref arguments.
-			oApp.RenderStdWebForm(
+			oStd.RenderStdWebForm(
 				mnMainMenu,
 				mnToolbar,
 				toolTabCtl,

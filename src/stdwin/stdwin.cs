@@ -19,11 +19,11 @@ namespace symelin.common.stdwin
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio tulStudio = new Studio();
+			Studio oStd = new Studio();
 			
 			// The header and description are passed by ref so that Studio can set the text the
 			// page shows.
-			tulStudio.RenderListForm(toolMenuBar, toolGrid, ref strHeader, ref strDescription);
+			oStd.RenderListForm(toolMenuBar, toolGrid, ref strHeader, ref strDescription);
 		}
 
 		protected override void OnInit(EventArgs e)
@@ -56,9 +56,9 @@ namespace symelin.common.stdwin
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio tulStudio = new Studio();
+			Studio oStd = new Studio();
 			
-			tulStudio.RenderTabForm(toolTabCtl, ref strHeader, ref strDescription);
+			oStd.RenderTabForm(toolTabCtl, ref strHeader, ref strDescription);
 		}
 
 		protected override void OnInit(EventArgs e)

@@ -22,8 +22,8 @@ namespace symelin.common.sysform
 			// that order. A missing key passes null on.
 			string vDir = Convert.ToString(Request.Params["vdir"]);
 
-			Studio l_s = new Studio();
-			l_s.RenderLoadImages(vDir);
+			Studio oStd = new Studio();
+			oStd.RenderLoadImages(vDir);
 		}
 
 		#region Web Form Designer generated code

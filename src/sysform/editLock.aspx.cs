@@ -31,8 +31,8 @@ namespace symelin.common.sysform
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio l_s = new Studio();
-			l_s.RenderModifier(mnMainmenu, mnToolbar, toolTabCtl, ref gstrStatus);
+			Studio oStd = new Studio();
+			oStd.RenderModifier(mnMainmenu, mnToolbar, toolTabCtl, ref gstrStatus);
 
 		}
 

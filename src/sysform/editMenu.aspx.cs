@@ -28,8 +28,8 @@ namespace symelin.common.sysform
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio l_s = new Studio();
-			l_s.RenderSystemMenu(frmMainMenu, frmToolbar, frmTabCtl, ref gstrStatus);
+			Studio oStd = new Studio();
+			oStd.RenderSystemMenu(frmMainMenu, frmToolbar, frmTabCtl, ref gstrStatus);
 		}
 
 		#region Web Form Designer generated code

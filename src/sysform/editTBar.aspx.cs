@@ -30,9 +30,9 @@ namespace symelin.common.sysform
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio l_s = new Studio();
+			Studio oStd = new Studio();
 			// The returned value is kept in gstrRecId for the page markup.
-			gstrRecId = l_s.RenderBaseFormToolbar(frmMainMenu, frmToolbar, frmTabCtl, ref gstrStatus);
+			gstrRecId = oStd.RenderBaseFormToolbar(frmMainMenu, frmToolbar, frmTabCtl, ref gstrStatus);
 		}
 
 		#region Web Form Designer generated code

@@ -31,9 +31,9 @@ namespace symelin.common.sysform
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio l_s = new Studio();
+			Studio oStd = new Studio();
 			// The returned value is kept in gstrId so the page markup can read it.
-			gstrId = l_s.RenderBaseFormTab(mnMainMenu, mnToolbar, toolTabCtl, ref gstrStatus);
+			gstrId = oStd.RenderBaseFormTab(mnMainMenu, mnToolbar, toolTabCtl, ref gstrStatus);
 		}
 
 		#region Web Form Designer generated code

@@ -30,9 +30,9 @@ namespace symelin.common.sysform
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio l_s = new Studio();
+			Studio oStd = new Studio();
 			// Studio fills all three text boxes in one call.
-			l_s.RenderBaseFormHints(txtView, txtSave, txtScript);
+			oStd.RenderBaseFormHints(txtView, txtSave, txtScript);
 		}
 
 		#region Web Form Designer generated code

@@ -21,8 +21,8 @@ namespace symelin.common.sysform
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio l_s = new Studio();
-			l_s.RenderBackupData();
+			Studio oStd = new Studio();
+			oStd.RenderBackupData();
 		}
 
 		#region Web Form Designer generated code

@@ -24,8 +24,8 @@ namespace symelin.common.sysform
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio l_s = new Studio();
-			l_s.RenderLookupSQL(txtSQL);
+			Studio oStd = new Studio();
+			oStd.RenderLookupSQL(txtSQL);
 		}
 
 		#region Web Form Designer generated code

@@ -13,9 +13,9 @@ namespace symelin.common.sysform
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Logicweb.Studio wspr = new Logicweb.Studio( );
+			Logicweb.Studio oStd = new Logicweb.Studio( );
 			// All the work is done in Studio.SortFormFields.
-			wspr.SortFormFields();
+			oStd.SortFormFields();
 		}
 
 		#region Web Form Designer generated code

@@ -19,9 +19,9 @@ namespace symelin.common.sysform
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Studio tulStudio = new Studio();
+			Studio oStd = new Studio();
 			
-			tulStudio.RenderBackupDatabases(ref strContent);
+			oStd.RenderBackupDatabases(ref strContent);
 		}
 
 		protected override void OnInit(EventArgs e)
@@ -58,10 +58,10 @@ namespace symelin.common.sysform
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 
-			Studio tulStudio = new Studio();
+			Studio oStd = new Studio();
 
 			// Studio returns the record id and sets the status through the ref argument.
-			gstrId = tulStudio.RenderBaseForm(mnMainmenu, mnToolbar, lftAppNavBar, toolTabCtl, ref gstrStatus);
+			gstrId = oStd.RenderBaseForm(mnMainmenu, mnToolbar, lftAppNavBar, toolTabCtl, ref gstrStatus);
 		}
 
 
@@ -96,11 +96,11 @@ namespace symelin.common.sysform
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 
-			Studio tulStudio = new Studio();
+			Studio oStd = new Studio();
 
 			// The return value is expected to be "type:id". With no colon, strRet has one element
 			// and reading index 1 throws.
-			String[] strRet = tulStudio.RenderBaseFormControl(mnMainMenu, mnToolbar, toolTabCtl, ref gstrStatus).Split(':');
+			String[] strRet = oStd.RenderBaseFormControl(mnMainMenu, mnToolbar, toolTabCtl, ref gstrStatus).Split(':');
 
 			gstrType = strRet[0];
 			gstrId = strRet[1];
@@ -343,9 +343,9 @@ namespace symelin.common.sysform
 			// This page answers with XML for a client-side request rather than an HTML page, so
 			// the content type is set before Studio writes the body.
 			Response.ContentType = "text/xml";
-			Studio tulStudio = new Studio();
+			Studio oStd = new Studio();
 			
-			tulStudio.RenderBaseFormAutoFields();
+			oStd.RenderBaseFormAutoFields();
 		}
 
 		protected override void OnInit(EventArgs e)

@@ -21,9 +21,9 @@ namespace symelin.common.sysform
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Logicweb.Studio wspr = new Logicweb.Studio( );
+			Logicweb.Studio oStd = new Logicweb.Studio( );
 			// Studio fills the three boxes on every load, postbacks included.
-			wspr.RenderGridViewHints(txtTSQL, txtPROC, txtScript);
+			oStd.RenderGridViewHints(txtTSQL, txtPROC, txtScript);
 		}
 
 		#region Web Form Designer generated code
