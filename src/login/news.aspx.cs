@@ -11,7 +11,7 @@ namespace symelin.common.login
 
 		public void RenderAnnoucements()
 		{
-			long l=0;
+			long lCount=0;
 			SqlConnection oConn;
 			oConn= new SqlConnection(Logicweb.Data.GetDatabaseConnectionString(1));
 			try
@@ -24,12 +24,12 @@ namespace symelin.common.login
 				SqlDataReader oReader = oCmd.ExecuteReader();
 				while(oReader.Read()) 
 				{
-					l++;
+					lCount++;
 					Response.Write("<tr><td><img src='/lgwres/imgs/ico/news.gif'></td><td><div class='header'>" + System.Web.HttpUtility.HtmlEncode(Convert.ToString(oReader[0])) + "</div><div class='body'>" + System.Web.HttpUtility.HtmlEncode(Convert.ToString(oReader[1])).Replace("\n","<br>") + "</div>");
 
-					string sHt = Convert.ToString(oReader[2]);
-					if(sHt.Length > 0)
-						Response.Write("<b>More Information: </b><a target='_blank' style='font-weight:normal;' href=\"" + System.Web.HttpUtility.HtmlEncode(System.Text.RegularExpressions.Regex.IsMatch(sHt, "^(https?:|mailto:|/|[^:]*$)", System.Text.RegularExpressions.RegexOptions.IgnoreCase) ? sHt : "#") + "\">" + System.Web.HttpUtility.HtmlEncode(sHt) + "</a>");
+					string strLink = Convert.ToString(oReader[2]);
+					if(strLink.Length > 0)
+						Response.Write("<b>More Information: </b><a target='_blank' style='font-weight:normal;' href=\"" + System.Web.HttpUtility.HtmlEncode(System.Text.RegularExpressions.Regex.IsMatch(strLink, "^(https?:|mailto:|/|[^:]*$)", System.Text.RegularExpressions.RegexOptions.IgnoreCase) ? strLink : "#") + "\">" + System.Web.HttpUtility.HtmlEncode(strLink) + "</a>");
 
 					Response.Write("<br><br></td></tr>");
 				}
@@ -45,7 +45,7 @@ namespace symelin.common.login
 				oConn.Close();
 			}
 
-			if(l == 0)
+			if(lCount == 0)
 				Response.Write("<tr><td colspan='2'><div class='header'>Announcements:</div><div class='body'>There are currently no announcements available.</div></td></tr>");
 		}
 

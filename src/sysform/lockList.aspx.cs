@@ -25,12 +25,12 @@ namespace symelin.common.sysform
 			// and as the grid's recId.
 			strFormId = Request.QueryString["oId"];
 
-			SqlConnection intlcon = new SqlConnection(Data.GetDatabaseConnectionString(1));
+			SqlConnection conn = new SqlConnection(Data.GetDatabaseConnectionString(1));
 			try
 			{
-				intlcon.Open();
+				conn.Open();
 
-				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", intlcon);
+				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", conn);
 				cmd.Parameters.Add(new SqlParameter("@formId", strFormId));
 
 				bool blnHideAddMenu = false;
@@ -43,7 +43,7 @@ namespace symelin.common.sysform
 				}
 
 				AppTab toolTab1 = new AppTab();
-				GridCtl grdTemplate = new GridCtl();
+				GridCtl toolGrid = new GridCtl();
 
  
 				toolTab1.Title = "Lockers";
@@ -54,7 +54,7 @@ namespace symelin.common.sysform
 				if (!blnHideAddMenu)
 				{
 					mnListMenu.AddGridMainMenu("Action");
-					// 'toolGrid' in this script must match grdTemplate.ID set below.
+					// 'toolGrid' in this script must match toolGrid.ID set below.
 					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '19');", "/lgwres/imgs/ico/delete.gif");
 					mnListMenu.AddRightButton("New Modifier", "Add a new modifier to this form", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
 				}
@@ -65,11 +65,11 @@ namespace symelin.common.sysform
 				toolTab1.AddMenu(mnListMenu);
 
 
-				grdTemplate.ID = "toolGrid";
-				grdTemplate.AddParams("recId", strFormId);
+				toolGrid.ID = "toolGrid";
+				toolGrid.AddParams("recId", strFormId);
 				
-				grdTemplate.ViewID = 19;
-				toolTab1.AddControl(grdTemplate, "", false, false);
+				toolGrid.ViewID = 19;
+				toolTab1.AddControl(toolGrid, "", false, false);
 
 				toolTabCtl.InAppForm = false;
 				toolTabCtl.AddAppTab(toolTab1);
@@ -83,7 +83,7 @@ namespace symelin.common.sysform
 			finally
 			{
 				// Runs on success and failure so the connection is always released.
-				intlcon.Close();
+				conn.Close();
 			}
 		}
 

@@ -25,12 +25,12 @@ namespace symelin.common.sysform
 			// grid's recId.
 			strFormId = Request.QueryString["oId"];
 
-			SqlConnection intlcon = new SqlConnection(Data.GetDatabaseConnectionString(1));
+			SqlConnection conn = new SqlConnection(Data.GetDatabaseConnectionString(1));
 			try
 			{
-				intlcon.Open();
+				conn.Open();
 
-				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", intlcon);
+				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", conn);
 				cmd.Parameters.Add(new SqlParameter("@formId", strFormId));
 
 				bool blnHideAddMenu = false;
@@ -43,7 +43,7 @@ namespace symelin.common.sysform
 				}
 
 				AppTab toolTab1 = new AppTab();
-				GridCtl grdTemplate = new GridCtl();
+				GridCtl toolGrid = new GridCtl();
 
  
 				toolTab1.Title = "Form Menus";
@@ -55,7 +55,7 @@ namespace symelin.common.sysform
 				{
 					mnListMenu.AddGridMainMenu("Action");
 					// The '6' here and in exportToExcel matches ViewID below, and 'toolGrid'
-					// matches grdTemplate.ID. Change them together.
+					// matches toolGrid.ID. Change them together.
 					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '6');", "/lgwres/imgs/ico/delete.gif");
 					mnListMenu.AddRightButton("Add Standard Menu(s)", "Add standard form menu(s) to this form", "cmdAction();", "/lgwres/imgs/ico/new.ico");
 					mnListMenu.AddRightButton("New Menu", "Create one new menu for this form", "newMenu();", "/lgwres/imgs/ico/new.ico");
@@ -67,11 +67,11 @@ namespace symelin.common.sysform
 				toolTab1.AddMenu(mnListMenu);
 
 
-				grdTemplate.ID = "toolGrid";
-				grdTemplate.AddParams("recId", strFormId);
+				toolGrid.ID = "toolGrid";
+				toolGrid.AddParams("recId", strFormId);
 				
-				grdTemplate.ViewID = 6;
-				toolTab1.AddControl(grdTemplate, "", false, false);
+				toolGrid.ViewID = 6;
+				toolTab1.AddControl(toolGrid, "", false, false);
 
 				toolTabCtl.InAppForm = false;
 				toolTabCtl.AddAppTab(toolTab1);
@@ -84,7 +84,7 @@ namespace symelin.common.sysform
 			finally
 			{
 				// Closes the connection whether or not an exception was thrown.
-				intlcon.Close();
+				conn.Close();
 			}
 		}
 

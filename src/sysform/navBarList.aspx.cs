@@ -26,12 +26,12 @@ namespace symelin.common.sysform
 			// and as the grid's recId.
 			strFormId = Request.QueryString["oId"];
 
-			SqlConnection intlcon = new SqlConnection(Data.GetDatabaseConnectionString(1));
+			SqlConnection conn = new SqlConnection(Data.GetDatabaseConnectionString(1));
 			try
 			{
-				intlcon.Open();
+				conn.Open();
 
-				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", intlcon);
+				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", conn);
 				cmd.Parameters.Add(new SqlParameter("@formId", strFormId));
 
 				bool blnHideAddMenu = false;
@@ -44,7 +44,7 @@ namespace symelin.common.sysform
 				}
 
 				AppTab toolTab1 = new AppTab();
-				GridCtl grdTemplate = new GridCtl();
+				GridCtl toolGrid = new GridCtl();
 
  
 				toolTab1.Title = "Form Navigation Bars";
@@ -56,7 +56,7 @@ namespace symelin.common.sysform
 				{
 					mnListMenu.AddGridMainMenu("Action");
 					// The '8' here and in exportToExcel matches ViewID below. 'toolGrid' matches
-					// grdTemplate.ID. Keep them in step.
+					// toolGrid.ID. Keep them in step.
 					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '8');", "/lgwres/imgs/ico/delete.gif");
 					mnListMenu.AddRightButton("New Navigation Bar", "Add a new navigation bar", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
 				}
@@ -67,11 +67,11 @@ namespace symelin.common.sysform
 				toolTab1.AddMenu(mnListMenu);
 
 
-				grdTemplate.ID = "toolGrid";
-				grdTemplate.AddParams("recId", strFormId);
+				toolGrid.ID = "toolGrid";
+				toolGrid.AddParams("recId", strFormId);
 				
-				grdTemplate.ViewID = 8;
-				toolTab1.AddControl(grdTemplate, "", false, false);
+				toolGrid.ViewID = 8;
+				toolTab1.AddControl(toolGrid, "", false, false);
 
 				toolTabCtl.InAppForm = false;
 				toolTabCtl.AddAppTab(toolTab1);
@@ -83,7 +83,7 @@ namespace symelin.common.sysform
 			finally
 			{
 				// Closes the connection on every path, including after an error.
-				intlcon.Close();
+				conn.Close();
 			}
 		}
 

@@ -23,12 +23,12 @@ namespace symelin.common.sysform
 			// grid's recId.
 			strFormId = Request.QueryString["oId"];
 
-			SqlConnection intlcon = new SqlConnection(Data.GetDatabaseConnectionString(1));
+			SqlConnection conn = new SqlConnection(Data.GetDatabaseConnectionString(1));
 			try
 			{
-				intlcon.Open();
+				conn.Open();
 
-				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", intlcon);
+				SqlCommand cmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId", conn);
 				cmd.Parameters.Add(new SqlParameter("@formId", strFormId));
 
 				bool blnHideAddMenu = false;
@@ -41,7 +41,7 @@ namespace symelin.common.sysform
 				}
 
 				AppTab toolTab1 = new AppTab();
-				GridCtl grdTemplate = new GridCtl();
+				GridCtl toolGrid = new GridCtl();
 
  
 				toolTab1.Title = "Form Sections";
@@ -53,7 +53,7 @@ namespace symelin.common.sysform
 				{
 					mnListMenu.AddGridMainMenu("Action");
 					// The '3' here and in exportToExcel matches ViewID below, and 'toolGrid'
-					// matches grdTemplate.ID. Change them together.
+					// matches toolGrid.ID. Change them together.
 					mnListMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '3');", "/lgwres/imgs/ico/delete.gif");
 					mnListMenu.AddRightButton("New Section", "Create a new section", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
 				}
@@ -64,11 +64,11 @@ namespace symelin.common.sysform
 				toolTab1.AddMenu(mnListMenu);
 
 
-				grdTemplate.ID = "toolGrid";
-				grdTemplate.AddParams("recId", strFormId);
+				toolGrid.ID = "toolGrid";
+				toolGrid.AddParams("recId", strFormId);
 				
-				grdTemplate.ViewID = 3;
-				toolTab1.AddControl(grdTemplate, "", false, false);
+				toolGrid.ViewID = 3;
+				toolTab1.AddControl(toolGrid, "", false, false);
 
 				toolTabCtl.InAppForm = false;
 				toolTabCtl.AddAppTab(toolTab1);
@@ -80,7 +80,7 @@ namespace symelin.common.sysform
 			finally
 			{
 				// Releases the connection on success and on error.
-				intlcon.Close();
+				conn.Close();
 			}
 		}
 

@@ -413,13 +413,13 @@ namespace symelin.common.sysform
 				mnuAction.MenuType = 4;
 				tabDetails.AddMenu(mnuAction);
 
-				Logicweb.WebCtls.GridCtl tglGrid = new Logicweb.WebCtls.GridCtl();
+				Logicweb.WebCtls.GridCtl toolGrid = new Logicweb.WebCtls.GridCtl();
 				// The ID must stay "toolGrid" because the menu scripts above refer to the grid by
 				// that name.
-				tglGrid.ID = "toolGrid";
-				tglGrid.AddParams("recId", Request.QueryString["oId"]);
-				tglGrid.ViewID = 4;
-				tabDetails.AddControl(tglGrid, "", false, false);
+				toolGrid.ID = "toolGrid";
+				toolGrid.AddParams("recId", Request.QueryString["oId"]);
+				toolGrid.ViewID = 4;
+				tabDetails.AddControl(toolGrid, "", false, false);
 
 				// The tab is shown outside an application form, since this page is a field list
 				// and not a record editor.

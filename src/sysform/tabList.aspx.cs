@@ -29,12 +29,12 @@ namespace symelin.common.sysform
 				dbCon.Open();
 				SqlCommand dbCmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId" ,dbCon);
 				dbCmd.Parameters.Add("@formId", strFormId);
-				bool blnCheckout = false;
+				bool blnFormLocked = false;
 				// A form with no checkout_by, or an oId matching no row, also differs from the
 				// user (unless UserId() is empty), so the form is treated as locked.
 				if (Convert.ToString(dbCmd.ExecuteScalar()) != Data.UserId())  
 				{					
-					blnCheckout = true;
+					blnFormLocked = true;
 				}
 
 				// Create Tab Object
@@ -47,10 +47,10 @@ namespace symelin.common.sysform
 
 				// Delete and New are offered only to the user holding the checkout; export is
 				// always offered.
-				if (blnCheckout == false) 
+				if (blnFormLocked == false) 
 				{
 					tabMenu.AddGridMainMenu("Action"); 
-					// 'toolGrid' and '2' must match tempGrid.ID and tempGrid.ViewID below, or the
+					// 'toolGrid' and '2' must match toolGrid.ID and toolGrid.ViewID below, or the
 					// script acts on another grid.
 					tabMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '2');","/lgwres/imgs/ico/delete.gif");
 					tabMenu.AddRightButton("New Tab", "Create a new tab", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
@@ -60,14 +60,14 @@ namespace symelin.common.sysform
 				tabObj.AddMenu(tabMenu);
        
 				// Create Grid Object
-				GridCtl tempGrid = new GridCtl();
-				tempGrid.ID = "toolGrid";
-				tempGrid.AddParams("recId", strFormId);
-				tempGrid.ViewID=2;
+				GridCtl toolGrid = new GridCtl();
+				toolGrid.ID = "toolGrid";
+				toolGrid.AddParams("recId", strFormId);
+				toolGrid.ViewID=2;
 
 
 				// Add Grid to Tab 
-				tabObj.AddControl(tempGrid, "", false, false);
+				tabObj.AddControl(toolGrid, "", false, false);
 
 				// Add Tab to Form Tab Ctrl
 				toolTabCtl.InAppForm = false;

@@ -29,12 +29,12 @@ namespace symelin.common.sysform
 				dbCon.Open();
 				SqlCommand dbCmd = new SqlCommand("SELECT checkout_by FROM lgwForms WHERE form_id=@formId" ,dbCon);
 				dbCmd.Parameters.Add("@formId", strFormId);
-				bool blnCheckout = false;
+				bool blnFormLocked = false;
 				// The comparison is by string. An unset checkout_by or an unknown oId also counts
 				// as someone else's checkout, so the page is read-only.
 				if (Convert.ToString(dbCmd.ExecuteScalar()) != Data.UserId())  
 				{					
-					blnCheckout = true;
+					blnFormLocked = true;
 				}
 
 				// Create Tab Object
@@ -47,10 +47,10 @@ namespace symelin.common.sysform
 
 				// Delete and both create buttons appear only for the user holding the checkout;
 				// export is always available.
-				if (blnCheckout == false) 
+				if (blnFormLocked == false) 
 				{
 					tabMenu.AddGridMainMenu("Action"); 
-					// 'toolGrid' and '7' must match tempGrid.ID and tempGrid.ViewID below, or the
+					// 'toolGrid' and '7' must match toolGrid.ID and toolGrid.ViewID below, or the
 					// script acts on another grid.
 					tabMenu.AddSubMenuItem("Delete", "Delete selected item(s)", "doDelete('toolGrid', '7');","/lgwres/imgs/ico/delete.gif");
 					tabMenu.AddRightButton("Add Standard Button(s)", "Add standard toolbar button(s) to this form", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
@@ -61,14 +61,14 @@ namespace symelin.common.sysform
 				tabObj.AddMenu(tabMenu);
        
 				// Create Grid Object
-				GridCtl tempGrid = new GridCtl();
-				tempGrid.ID = "toolGrid";
-				tempGrid.AddParams("recId", strFormId);
-				tempGrid.ViewID=7;
+				GridCtl toolGrid = new GridCtl();
+				toolGrid.ID = "toolGrid";
+				toolGrid.AddParams("recId", strFormId);
+				toolGrid.ViewID=7;
 
 
 				// Add Grid to Tab 
-				tabObj.AddControl(tempGrid, "", false, false);
+				tabObj.AddControl(toolGrid, "", false, false);
 
 				// Add Tab to Form Tab Ctrl
 				toolTabCtl.InAppForm = false;
