@@ -410,7 +410,7 @@ namespace symelin.common.sysform
 					mnuAction.AddRightButton("Auto Orders", "Sort the display orders", "SortFields();", "/lgwres/imgs/ico/sort.gif");
 				}
 				mnuAction.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid', '4')", "/lgwres/imgs/ico/excel.ico");
-				mnuAction.MenuType = 4;
+				mnuAction.MenuType = LogicwebEnums.MenuType.Grid;
 				tabDetails.AddMenu(mnuAction);
 
 				Logicweb.WebCtls.GridCtl toolGrid = new Logicweb.WebCtls.GridCtl();

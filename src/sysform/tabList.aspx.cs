@@ -56,7 +56,7 @@ namespace symelin.common.sysform
 					tabMenu.AddRightButton("New Tab", "Create a new tab", "cmdAction('new');", "/lgwres/imgs/ico/new.ico");
 				}
 				tabMenu.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid', '2')", "/lgwres/imgs/ico/excel.ico");
-				tabMenu.MenuType=4;
+				tabMenu.MenuType=LogicwebEnums.MenuType.Grid;
 				tabObj.AddMenu(tabMenu);
        
 				// Create Grid Object

@@ -57,7 +57,7 @@ namespace symelin.common.sysform
 					tabMenu.AddRightButton("New Button", "Create new form toolbar button for this form", "newFormTBar();", "/lgwres/imgs/ico/new.ico");
 				}
 				tabMenu.AddRightButton(null, "Export to an Excel file", "exportToExcel('toolGrid', '7')", "/lgwres/imgs/ico/excel.ico");
-				tabMenu.MenuType=4;
+				tabMenu.MenuType=LogicwebEnums.MenuType.Grid;
 				tabObj.AddMenu(tabMenu);
        
 				// Create Grid Object
