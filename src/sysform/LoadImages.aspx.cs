@@ -20,7 +20,7 @@ namespace symelin.common.sysform
 		{
 			// Request.Params looks in the query string, form, cookies and server variables, in
 			// that order. A missing key passes null on.
-			string vDir = Convert.ToString(Request.Params["vdir"]);
+			string vDir = Request.Params["vdir"];
 
 			Studio oStd = new Studio();
 			oStd.RenderLoadImages(vDir);
